@@ -7,6 +7,7 @@ namespace RobotsInvade.net
     public partial class RobotsInvade : Script
     {
         private Vector3 teleportToPos;
+        private Ped Enemy1, Enemy2, Enemy3, Enemy4, Enemy5, Enemy6, Enemy7, Enemy8, Enemy9, Enemy10, Enemy11, Enemy12, Enemy13, Enemy14, Enemy15;
 
         public RobotsInvade()
         {
