@@ -14,8 +14,8 @@ namespace RobotsInvade.net
             teleportToPos = new Vector3(
                 2490.86f, -1665.77f, 13.35f
                 );
-            Tick += new EventHandler(ModTick);
-            KeyDown += new GTA.KeyEventHandler(ModKeyDown);
+            Tick += ModTick;
+            KeyDown += ModKeyDown;
         }
 
         public void ModTick(object sender, EventArgs e)
